@@ -6,12 +6,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Plays the game from typed commands; after each one prints the labels whose text changed, the
-// objects shown, hidden or moved, the log lines (as they come) and the sounds played.
+// objects shown, hidden or moved, the sprites changed, the log lines (as they come) and the sounds played.
 var scene = new Scene();
 var quit = false;
 Application.quitting += () => quit = true;
 var shown = new Dictionary<Text, string>();
-var states = new Dictionary<GameObject, (bool, Vector3)>();
+var states = new Dictionary<GameObject, (bool, Vector3, string)>();
 scene.Wait(0.5f);
 Report(false);
 string line;
@@ -68,11 +68,13 @@ void Report(bool all)
     }
     foreach (var gameObject in Host.Objects.ToList())
     {
-        var state = (Visible(gameObject.transform), gameObject.transform.localPosition);
+        var state = (Visible(gameObject.transform), gameObject.transform.localPosition, gameObject.GetComponent<Image>()?.sprite?.name);
         if (states.TryGetValue(gameObject, out var old) && old.Item1 != state.Item1)
             Console.WriteLine(gameObject.name + (state.Item1 ? ": shown" : ": hidden"));
         else if (state.Item1 && states.ContainsKey(gameObject) && !old.Item2.Equals(state.Item2))
             Console.WriteLine(gameObject.name + ": moved to " + state.Item2);
+        if (states.ContainsKey(gameObject) && old.Item3 != state.Item3)
+            Console.WriteLine(gameObject.name + ": sprite " + state.Item3);
         states[gameObject] = state;
     }
     var sounds = AudioSource.Played.GroupBy(name => name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key);
