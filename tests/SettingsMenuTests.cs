@@ -72,16 +72,14 @@ public class SettingsMenuTests : GameTest
     [Fact]
     public void ARefusedSignInShowsNoBoardAndALaterClickTriesAgain()
     {
+        Progress.AddCoins(25);
         PlayGamesPlatform.SignInAccepted = false;
         Scene.Click("SettingsMenu._showLeaderBoardButton");
         Assert.Equal(0, BoardShown);
-        PlayRound();
-        Scene.Back();
-        Scene.Wait(1);
 
         PlayGamesPlatform.SignInAccepted = true;
         Scene.Click("SettingsMenu._showLeaderBoardButton");
         Assert.NotEqual(0, BoardShown);
-        Assert.Contains("Leaderboard LEADERBOARD_ID: " + Progress.TotalEarnedCoins, Log.ToString());
+        Assert.Contains("Leaderboard LEADERBOARD_ID: 25", Log.ToString());
     }
 }
