@@ -16,7 +16,6 @@ public class PanelTests : GameTest
         Assert.Equal(250, PanelY);
         Assert.Equal("CLICK TO CLOSE PANEL", Text("MenuVisualizer._bottomPanelLabel"));
         Assert.False(Active("GameController._tutorialGameObject"));
-        Assert.True(Active("RewardedAdPanel"));
 
         Scene.Swipe(900, 1500, 300, 1500);
         Assert.Equal("SWIPES LEFT: 5", Text("MovesController._movesCountLabel"));
@@ -27,10 +26,12 @@ public class PanelTests : GameTest
         Assert.Equal(0, PanelY);
         Assert.Equal("CLICK TO OPEN PANEL", Text("MenuVisualizer._bottomPanelLabel"));
         Assert.True(Active("GameController._tutorialGameObject"));
+        Assert.False(Active("RewardedAdPanel"));
 
         Assert.True(Scene.Click("MenuVisualizer._openSettingsToggles", 3));
         Scene.Wait(1);
         Assert.Equal(250, PanelY);
+        Assert.True(Active("RewardedAdPanel"));
         Assert.True(Scene.Click("MenuVisualizer._fadingButton"));
         Scene.Wait(1);
         Assert.Equal(0, PanelY);
