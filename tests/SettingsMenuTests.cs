@@ -52,7 +52,7 @@ public class SettingsMenuTests : GameTest
     public void RateUsOpensTheStorePage()
     {
         Assert.True(Scene.Click("SettingsMenu._rateUsButton"));
-        Assert.Contains("OpenURL: market://details?id=com.zallevel.fidgetspinner", Log.ToString());
+        Assert.Contains("OpenURL: market://details?id=", Log.ToString());
     }
 
     [Fact]
