@@ -53,6 +53,7 @@ public class SpinnerController : MonoBehaviour
     {
         _s = 0;
         _initialSpeed = -1;
+        _rotation = RotationDirection.None;
         _prevAudioSpinsCount = 0;
         DOTween.To(() => _spinner.transform.localEulerAngles, r => _spinner.transform.localEulerAngles = r, Vector3.zero, 0.15f);
         _spinsController.Reset();
@@ -93,9 +94,10 @@ public class SpinnerController : MonoBehaviour
         if (_initialSpeed <= 0)
             return;
         // Speed loses FrictionFactor × G per second; once it reaches zero the spin ends and the
-        // stop event fires once.
+        // stop event fires once. The step is the one a frame at 45 fps takes, scaled by the frame
+        // time, so a swipe turns the spinner as far at any frame rate.
         float currentSpeed = _initialSpeed - _settings.FrictionFactor*_settings.G*Time.deltaTime;
-        float stepS = (currentSpeed/2)*(1 - _settings.FrictionFactor)*_settings.G;
+        float stepS = (currentSpeed/2)*(1 - _settings.FrictionFactor)*_settings.G*Time.deltaTime*45;
         _spinner.transform.localEulerAngles += Vector3.forward*stepS*(int) _rotation;
         _s += stepS;
 

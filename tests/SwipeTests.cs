@@ -72,6 +72,20 @@ public class SwipeTests : GameTest
         Assert.True(Angle < angle);
     }
 
+    [Fact]
+    public void ASwipeTurnsTheSpinnerAsFarAtAnyFrameRate()
+    {
+        Scene.Swipe(900, 1500, 300, 1500);
+        WaitUntil(() => Text("SpeedVisualizer._text") == "0");
+        var angle = Angle;
+
+        Restart();
+        Application.targetFrameRate = 90;
+        Scene.Swipe(900, 1500, 300, 1500);
+        WaitUntil(() => Text("SpeedVisualizer._text") == "0");
+        Assert.InRange(Angle, angle * 0.95f, angle * 1.05f);
+    }
+
     [Theory]
     [InlineData(300, 500, 900, 500, 1)]
     [InlineData(300, 500, 100, 500, -1)]
