@@ -69,11 +69,12 @@ void Report(bool all)
     foreach (var gameObject in Host.Objects.ToList())
     {
         var state = (Visible(gameObject.transform), gameObject.transform.localPosition, gameObject.GetComponent<Image>()?.sprite?.name);
-        if (states.TryGetValue(gameObject, out var old) && old.Item1 != state.Item1)
+        var known = states.TryGetValue(gameObject, out var old);
+        if (known && old.Item1 != state.Item1)
             Console.WriteLine(gameObject.name + (state.Item1 ? ": shown" : ": hidden"));
-        else if (state.Item1 && states.ContainsKey(gameObject) && !old.Item2.Equals(state.Item2))
+        else if (known && state.Item1 && !old.Item2.Equals(state.Item2))
             Console.WriteLine(gameObject.name + ": moved to " + state.Item2);
-        if (states.ContainsKey(gameObject) && old.Item3 != state.Item3)
+        if (known && old.Item3 != state.Item3)
             Console.WriteLine(gameObject.name + ": sprite " + state.Item3);
         states[gameObject] = state;
     }
