@@ -40,7 +40,7 @@ namespace Assets.Scripts
             // StartGame subscribes OnSwipe and OnMovesEnd; each later round re-subscribes them
             // after OnMovesEnd removed them, so they are never attached twice.
             StartGame();
-            _menuVisualizer.OnSettingsOpened += OnSettinsOpened;
+            _menuVisualizer.OnSettingsOpened += OnSettingsOpened;
             _menuVisualizer.OnBeginSettingsClosing += OnBeginSettingsClosing;
             _menuVisualizer.OnSettingsClosed += OnSettingsClosed;
             _menuVisualizer.OnSomethingBought += (sender, args) => { _coinsVisualizer.UpdateVisual(PlayerProgress.Instance.CoinsCount); };
@@ -160,7 +160,7 @@ namespace Assets.Scripts
             _tutorialGameObject.SetActive(true);
         }
 
-        private void OnSettinsOpened(object sender, EventArgs e)
+        private void OnSettingsOpened(object sender, EventArgs e)
         {
             _inputLocked = true;
             _coinsVisualizer.SetColor(Color.white);

@@ -209,7 +209,7 @@ namespace Assets.Scripts {
 			_speedSettings.OnSpeedUpgraded += OnSpeedUpgraded;
 
 			_frictionSettings.Init(settings);
-			_frictionSettings.OnFrictionUpgdared += OnFrictionUpgraded;
+			_frictionSettings.OnFrictionUpgraded += OnFrictionUpgraded;
 
 			_spinsCountSettings.Init(settings);
 			_spinsCountSettings.OnSwipesCountIncreased += OnSwipesCountIncreased;

@@ -15,7 +15,7 @@ namespace Assets.Scripts
         private const string _currentSpinnerKey = "CurrentSpinner";
         private const string _ownedSpinnersKey = "OwnedSpinners";
         private const string _currentSpeedLevelKey = "CurrentSpeedLevel";
-        private const string _currentFricionLevelKey = "CurrentFrictionLevel";
+        private const string _currentFrictionLevelKey = "CurrentFrictionLevel";
         private const string _currentSpinsCountLevelKey = "CurrentSpinsCountLevel";
 
         private int _coinsCount = 0;
@@ -182,12 +182,12 @@ namespace Assets.Scripts
 
         public int CurrentFrictionLevel
         {
-            get { return PlayerPrefs.GetInt(_currentFricionLevelKey, _currentFrictionLevel); }
+            get { return PlayerPrefs.GetInt(_currentFrictionLevelKey, _currentFrictionLevel); }
             set
             {
                 int lvl = value;
                 lvl = Mathf.Max(0, lvl);
-                PlayerPrefs.SetInt(_currentFricionLevelKey, lvl);
+                PlayerPrefs.SetInt(_currentFrictionLevelKey, lvl);
                 PlayerPrefs.Save();
             }
         }

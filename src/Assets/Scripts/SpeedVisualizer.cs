@@ -10,9 +10,9 @@ namespace Assets.Scripts
         /// <summary>
         /// Expects a value already converted to the displayed unit; it is shown as given.
         /// </summary>
-        public void UpdateSpeed(int speedPerMinute)
+        public void UpdateSpeed(int speed)
         {
-            _text.text = speedPerMinute.ToString();
+            _text.text = speed.ToString();
         }
     }
 }

@@ -50,9 +50,9 @@ namespace Assets.Scripts.Menu {
 			}
 		}
 
-		private void OnMusicStateChanged(bool arg0) {
+		private void OnMusicStateChanged(bool musicEnabled) {
 			AudioManager.Instance.PlaySound(SoundType.Button);
-			AudioManager.Instance.MusicEnabled = arg0;
+			AudioManager.Instance.MusicEnabled = musicEnabled;
 		}
 
 		private void RateUsClick() {

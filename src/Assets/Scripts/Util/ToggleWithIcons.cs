@@ -23,10 +23,10 @@ namespace Assets.Scripts.Util
             _toggle.onValueChanged.AddListener(ChangeState);
         }
 
-        public void ChangeState(bool arg0)
+        public void ChangeState(bool isOn)
         {
-            _onIcon.SetActive(arg0);
-            _offIcon.SetActive(!arg0);
+            _onIcon.SetActive(isOn);
+            _offIcon.SetActive(!isOn);
         }
     }
 }

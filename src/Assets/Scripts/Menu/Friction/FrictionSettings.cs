@@ -23,7 +23,7 @@ namespace Assets.Scripts.Menu.Friction {
 
 		private GameSettings _settings;
 
-		public event EventHandler OnFrictionUpgdared;
+		public event EventHandler OnFrictionUpgraded;
 
 		private void Awake() {
 			_upgradeButton.onClick.AddListener(UpgradeFrictionClick);
@@ -82,7 +82,7 @@ namespace Assets.Scripts.Menu.Friction {
 		}
 
 		private void FrictionUpgraded() {
-			EventHandler handler = OnFrictionUpgdared;
+			EventHandler handler = OnFrictionUpgraded;
 			if ( handler != null )
 				handler(this, EventArgs.Empty);
 		}

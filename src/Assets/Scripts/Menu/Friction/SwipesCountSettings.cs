@@ -40,15 +40,15 @@ namespace Assets.Scripts.Menu.Friction
         {
             // A null result means the last level is already bought, and every branch below shows
             // the max state.
-            var friction = _settings.GetSpinsCountInfo(PlayerProgress.Instance.CurrentSpinsCountLevel);
+            var info = _settings.GetSpinsCountInfo(PlayerProgress.Instance.CurrentSpinsCountLevel);
             // Shows the next level number as Level + 1, so a stored level of 2 reads as 3.
-            _headerLabel.text = "ANOTHER TRY (<color=#ffe600ff>" + (friction == null ? "MAX" : (friction.Level + 1).ToString()) + "</color>)";
-            _increaseCountLabel.text = friction == null ? "MAX" : "+ 1";
-            _priceLabel.text = friction == null ? string.Empty : Utils.GetPriceLabel(friction.Price);
-            _upgradeButton.interactable = friction != null && PlayerProgress.Instance.CoinsCount >= friction.Price;
-            _upgradeButton.gameObject.SetActive(friction != null);
-            _upgradeAvailableIcon.SetActive(friction != null && PlayerProgress.Instance.CoinsCount >= friction.Price);
-            if (friction == null)
+            _headerLabel.text = "ANOTHER TRY (<color=#ffe600ff>" + (info == null ? "MAX" : (info.Level + 1).ToString()) + "</color>)";
+            _increaseCountLabel.text = info == null ? "MAX" : "+ 1";
+            _priceLabel.text = info == null ? string.Empty : Utils.GetPriceLabel(info.Price);
+            _upgradeButton.interactable = info != null && PlayerProgress.Instance.CoinsCount >= info.Price;
+            _upgradeButton.gameObject.SetActive(info != null);
+            _upgradeAvailableIcon.SetActive(info != null && PlayerProgress.Instance.CoinsCount >= info.Price);
+            if (info == null)
             {
                 // With the price hidden, the label moves to x = 0 to stay centred.
                 var pos = _increaseCountLabel.transform.localPosition;
@@ -60,20 +60,20 @@ namespace Assets.Scripts.Menu.Friction
         private void IncreaseSpinsCountClick()
         {
             AudioManager.Instance.PlaySound(SoundType.Button);
-            var friction = _settings.GetSpinsCountInfo(PlayerProgress.Instance.CurrentSpinsCountLevel);
-            if (friction == null)
+            var info = _settings.GetSpinsCountInfo(PlayerProgress.Instance.CurrentSpinsCountLevel);
+            if (info == null)
             {
                 return;
             }
 
-            if (PlayerProgress.Instance.CoinsCount < friction.Price)
+            if (PlayerProgress.Instance.CoinsCount < info.Price)
             {
                 return;
             }
             // Changes the try count on the shared settings object first, then charges and advances
             // the saved level. Reset then reads the following level.
             _settings.TryNumber++;
-            PlayerProgress.Instance.AddCoins(-friction.Price);
+            PlayerProgress.Instance.AddCoins(-info.Price);
             PlayerProgress.Instance.CurrentSpinsCountLevel++;
             Reset();
             SpinsCountIncreased();
