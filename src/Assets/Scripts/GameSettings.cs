@@ -83,12 +83,8 @@ namespace Assets.Scripts
 
             set
             {
-                var val = value;
-
                 // Clamped into [0.01, 0.99]: 1.5 is stored as 0.99 and -2 as 0.01.
-                val = Mathf.Max(0.01f, val);
-                val = Mathf.Min(0.99f, val);
-                PlayerPrefs.SetFloat(GameSettings._frictionFactorKey, val);
+                PlayerPrefs.SetFloat(GameSettings._frictionFactorKey, Mathf.Min(0.99f, Mathf.Max(0.01f, value)));
                 // Saving at once keeps the value even if the app is killed before a normal quit.
                 PlayerPrefs.Save();
             }
@@ -124,11 +120,8 @@ namespace Assets.Scripts
 
             set
             {
-                var val = value;
-
                 // Only a lower bound of 0.01 applies here, and larger values are stored as given.
-                val = Mathf.Max(0.01f, val);
-                PlayerPrefs.SetFloat(GameSettings._speedKey, val);
+                PlayerPrefs.SetFloat(GameSettings._speedKey, Mathf.Max(0.01f, value));
                 PlayerPrefs.Save();
             }
         }
@@ -145,10 +138,7 @@ namespace Assets.Scripts
 
             set
             {
-                var val = value;
-
-                val = Mathf.Max(0.01f, val);
-                PlayerPrefs.SetFloat(GameSettings._maxSpeedKey, val);
+                PlayerPrefs.SetFloat(GameSettings._maxSpeedKey, Mathf.Max(0.01f, value));
                 PlayerPrefs.Save();
             }
         }
@@ -165,11 +155,8 @@ namespace Assets.Scripts
 
             set
             {
-                var val = value;
-
                 // At least one try: 0 or a negative value is stored as 1.
-                val = Mathf.Max(1, val);
-                PlayerPrefs.SetInt(GameSettings._tryNumberKey, val);
+                PlayerPrefs.SetInt(GameSettings._tryNumberKey, Mathf.Max(1, value));
                 PlayerPrefs.Save();
             }
         }

@@ -58,9 +58,8 @@ namespace Assets.Scripts
 
         public void AddCoins(int value)
         {
-            int count = CoinsCount + value;
             // Spending more than the balance leaves 0 rather than a negative count.
-            count = Mathf.Max(0, count);
+            int count = Mathf.Max(0, CoinsCount + value);
 
             // Read the lifetime total before the new balance is written, because its fallback
             // reads the balance. From balance 50 with no total stored, adding 20 gives 50+20=70,
@@ -92,9 +91,7 @@ namespace Assets.Scripts
             get { return PlayerPrefs.GetInt(_bestSpinsKey, _bestSpinsCount); }
             set
             {
-                int count = value;
-                count = Mathf.Max(0, count);
-                PlayerPrefs.SetInt(_bestSpinsKey, count);
+                PlayerPrefs.SetInt(_bestSpinsKey, Mathf.Max(0, value));
                 PlayerPrefs.Save();
             }
         }
@@ -104,8 +101,7 @@ namespace Assets.Scripts
             get { return PlayerPrefs.GetInt(_currentSpinnerKey, _currentSpinnerNumber); }
             set
             {
-                int number = value;
-                PlayerPrefs.SetInt(_currentSpinnerKey, number);
+                PlayerPrefs.SetInt(_currentSpinnerKey, value);
                 PlayerPrefs.Save();
             }
         }
@@ -173,9 +169,7 @@ namespace Assets.Scripts
             get { return PlayerPrefs.GetInt(_currentSpeedLevelKey, _currentSpeedLevel); }
             set
             {
-                int lvl = value;
-                lvl = Mathf.Max(0, lvl);
-                PlayerPrefs.SetInt(_currentSpeedLevelKey, lvl);
+                PlayerPrefs.SetInt(_currentSpeedLevelKey, Mathf.Max(0, value));
                 PlayerPrefs.Save();
             }
         }
@@ -185,9 +179,7 @@ namespace Assets.Scripts
             get { return PlayerPrefs.GetInt(_currentFrictionLevelKey, _currentFrictionLevel); }
             set
             {
-                int lvl = value;
-                lvl = Mathf.Max(0, lvl);
-                PlayerPrefs.SetInt(_currentFrictionLevelKey, lvl);
+                PlayerPrefs.SetInt(_currentFrictionLevelKey, Mathf.Max(0, value));
                 PlayerPrefs.Save();
             }
         }
@@ -200,9 +192,7 @@ namespace Assets.Scripts
             }
             set
             {
-                int lvl = value;
-                lvl = Mathf.Max(0, lvl);
-                PlayerPrefs.SetInt(_currentSpinsCountLevelKey, lvl);
+                PlayerPrefs.SetInt(_currentSpinsCountLevelKey, Mathf.Max(0, value));
                 PlayerPrefs.Save();
             }
         }
