@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Assets.Scripts.Settings
 {
     /// <summary>
-    /// One purchasable level of extra tries, filled in from serialized settings; the properties are
+    /// One purchasable friction level, filled in from serialized settings; the properties are
     /// read-only.
     /// </summary>
     [Serializable]

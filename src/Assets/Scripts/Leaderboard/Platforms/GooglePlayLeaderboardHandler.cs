@@ -6,7 +6,7 @@ using GooglePlayGames;
 
 namespace Assets.Scripts.Leaderboard.Platforms {
 	/// <summary>
-	/// GooglePlay platfrom specific leaderboard implementation.
+	/// GooglePlay platform specific leaderboard implementation.
 	/// </summary>
 	public class GooglePlayLeaderboardHandler:AbstractLeaderboardHandler {
 		/// <summary>
