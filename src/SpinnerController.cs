@@ -110,12 +110,12 @@ public class SpinnerController : MonoBehaviour
         }
         _spinsController.SetSpinsCount(SpinsCount);
         // The spinner sound plays each time another 120 degrees has been turned.
-        var spinsCount = (int) _s/120;
-        if (_prevAudioSpinsCount != spinsCount)
+        var audioSpinsCount = (int) _s/120;
+        if (_prevAudioSpinsCount != audioSpinsCount)
         {
             AudioManager.Instance.PlaySound(SoundType.Spinner);
         }
-        _prevAudioSpinsCount = spinsCount;
+        _prevAudioSpinsCount = audioSpinsCount;
         // Negative speed from the last frame is shown as 0.
         _speedVisualizer.UpdateSpeed(Mathf.Max(0, (int) (currentSpeed*3.6)));
     }
